@@ -11,7 +11,7 @@ public class AppSettings
     public bool SkipIfUserActive { get; set; } = true;
     public int IdleSeconds { get; set; } = 30; // Default idle time in seconds
 
-    private static string SettingsFilePath => Path.Combine(
+    internal static string SettingsFilePath => Path.Combine(
         Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
         "ClickOn.App",
         "settings.json"

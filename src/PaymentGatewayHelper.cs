@@ -94,7 +94,7 @@ namespace ClickOnApp
                 using (var client = new HttpClient())
                 {
                     client.DefaultRequestHeaders.Add("product-secret-key", ProductSecretKey);
-                    var verifyResponse = await client.GetAsync($"https://payhip.com/api/v2/license/verify?license_key={licenseKey}");
+                    var verifyResponse = await client.GetAsync($"{LicenseServiceUrl}/api/v2/license/verify?license_key={licenseKey}");
                     if (!verifyResponse.IsSuccessStatusCode) return null;
                     var verifyJson = await verifyResponse.Content.ReadAsStringAsync();
                     using var doc = JsonDocument.Parse(verifyJson);
@@ -145,7 +145,7 @@ namespace ClickOnApp
         {
             using var client = new HttpClient();
             client.DefaultRequestHeaders.Add("product-secret-key", ProductSecretKey);
-            var verifyResponse = await client.GetAsync($"https://payhip.com/api/v2/license/verify?license_key={licenseKey}");
+            var verifyResponse = await client.GetAsync($"{LicenseServiceUrl}/api/v2/license/verify?license_key={licenseKey}");
             if (!verifyResponse.IsSuccessStatusCode) return false;
             var verifyJson = await verifyResponse.Content.ReadAsStringAsync();
             using var doc = JsonDocument.Parse(verifyJson);
@@ -155,7 +155,7 @@ namespace ClickOnApp
 
             // Register usage
             var fingerprint = WindowsHelper.GetDeviceFingerprint();
-            var usageResponse = await client.PutAsync("https://payhip.com/api/v2/license/usage",
+            var usageResponse = await client.PutAsync($"{LicenseServiceUrl}/api/v2/license/usage",
                 new StringContent($"license_key={licenseKey}", System.Text.Encoding.UTF8, "application/x-www-form-urlencoded"));
             if (!usageResponse.IsSuccessStatusCode) return false;
 
@@ -170,6 +170,8 @@ namespace ClickOnApp
         }
 
         private const string ProductSecretKey = "YOUR_PRODUCT_SECRET_KEY";
+
+        private static string LicenseServiceUrl => Environment.GetEnvironmentVariable("APP_LICENSE_SERVICE_URL") ?? "https://payhip.com";
 
         private static async Task<LicenseData> LoadLicenseFromAWS(string fingerprint)
         {

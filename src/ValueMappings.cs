@@ -59,6 +59,8 @@ namespace ClickOnApp
             var lower = raw.Trim()
                            .Replace("-", "")
                            .Replace(" ", "")
+                           .Replace("(", "")
+                           .Replace(")", "")
                            .ToLowerInvariant();
 
             switch (lower)
