@@ -82,54 +82,54 @@ partial class ClickOnForm
         // 
         colWindowTitle.HeaderText = "Window Title";
         colWindowTitle.Name = "colWindowTitle";
-        colWindowTitle.Width = 200;
+        colWindowTitle.Width = 140;
         // 
         // colAction
         // 
         colAction.HeaderText = "Action";
         colAction.Name = "colAction";
-        colAction.Width = 110;
+        colAction.Width = 100;
         // 
         // colPosition
         // 
         colPosition.HeaderText = "Position";
         colPosition.Name = "colPosition";
-        colPosition.Width = 130;
+        colPosition.Width = 120;
         // 
         // colMouseX
         // 
         colMouseX.HeaderText = "X";
         colMouseX.Name = "colMouseX";
         colMouseX.ValueType = typeof(int);
-        colMouseX.Width = 60;
+        colMouseX.Width = 50;
         // 
         // colMouseY
         // 
         colMouseY.HeaderText = "Y";
         colMouseY.Name = "colMouseY";
         colMouseY.ValueType = typeof(int);
-        colMouseY.Width = 60;
+        colMouseY.Width = 50;
         // 
         // colDelay
         // 
         colDelay.HeaderText = "Delay";
         colDelay.Name = "colDelay";
         colDelay.ValueType = typeof(int);
-        colDelay.Width = 60;
+        colDelay.Width = 50;
         // 
         // colDelayUnit
         // 
         colDelayUnit.HeaderText = "Delay Unit";
         colDelayUnit.Items.AddRange(new object[] { "Milliseconds", "Seconds", "Minutes" });
         colDelayUnit.Name = "colDelayUnit";
-        colDelayUnit.Width = 100;
+        colDelayUnit.Width = 90;
         // 
         // colOccurrences
         // 
         colOccurrences.HeaderText = "Occurrences";
         colOccurrences.Name = "colOccurrences";
         colOccurrences.ValueType = typeof(int);
-        colOccurrences.Width = 80;
+        colOccurrences.Width = 75;
         // 
         // chkMinimizeToTray
         // 

@@ -2,7 +2,7 @@
 # Starts the program on this machine with the stand-ins in stubs/: builds the
 # user32.dll stand-in and the program, starts license_server.py on 127.0.0.1,
 # points the program at it, and stops the server when the program ends.
-# Usage: xvfb-run -a stubs/start.sh   (or with a DISPLAY of your own)
+# Usage: xvfb-run -a -s "-screen 0 1280x800x24" stubs/start.sh   (or on a display of your own)
 set -e
 cd "$(dirname "$0")/.."
 PORT=${LICENSE_PORT:-8765}
