@@ -37,17 +37,20 @@ public class SettingsTests
     [Fact]
     public void GridRowsAreNormalizedBeforeSaving()
     {
-        using var form = new ClickOnForm();
-        form.ShowSettings(new AppSettings
+        UiThread.Run(() =>
         {
-            ClickActions =
+            using var form = new ClickOnForm();
+            form.ShowSettings(new AppSettings
             {
-                new MouseAction { Action = "", PositionType = "" },
-                new MouseAction { Action = "long-push", PositionType = "Custom (Window-XY)" }
-            }
-        });
+                ClickActions =
+                {
+                    new MouseAction { Action = "", PositionType = "" },
+                    new MouseAction { Action = "long-push", PositionType = "Custom (Window-XY)" }
+                }
+            });
 
-        form.ReadSettings().Save();
+            form.ReadSettings().Save();
+        });
 
         var actions = AppSettings.Load().ClickActions;
         Assert.Equal(new[] { "Click", "Long Push" }, actions.Select(a => a.Action));
