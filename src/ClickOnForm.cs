@@ -98,17 +98,21 @@ public partial class ClickOnForm : Form
         e.Row.Cells[colOccurrences.Index].Value = a.Occurrences;
     }
 
-    private void btnSave_Click(object sender, EventArgs e)
+    private AppSettings SaveSettings()
     {
         dgvActions.EndEdit();
-        ReadSettings().Save();
+        var settings = ReadSettings();
+        settings.Save();
+        return settings;
     }
+
+    private void btnSave_Click(object sender, EventArgs e) => SaveSettings();
 
     private void ClickOnForm_FormClosing(object sender, FormClosingEventArgs e)
     {
         cancellation?.Cancel();
         if (settingsLoaded)
-            btnSave_Click(sender, e);
+            SaveSettings();
     }
 
     public void MarkAsRegistered()
@@ -130,7 +134,7 @@ public partial class ClickOnForm : Form
         about.ShowDialog(this);
     }
 
-    internal void Log(string text)
+    private void Log(string text)
     {
         if (chkEnableLogs.Checked)
             lbLogs.Items.Add($"{DateTime.Now:HH:mm:ss} {text}");
@@ -154,7 +158,7 @@ public partial class ClickOnForm : Form
 
     private async void btnStart_Click(object sender, EventArgs e)
     {
-        btnSave_Click(sender, e);
+        var settings = SaveSettings();
         if (trialExpired)
         {
             MessageBox.Show("Your trial has expired. Please register to continue.", "Trial Expired", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -167,7 +171,7 @@ public partial class ClickOnForm : Form
         cancellation = new CancellationTokenSource();
         try
         {
-            await RunActionsAsync(ReadSettings(), cancellation.Token);
+            await RunActionsAsync(settings, cancellation.Token);
         }
         catch (OperationCanceledException)
         {
@@ -218,7 +222,7 @@ public partial class ClickOnForm : Form
         } while (settings.RepeatClicks);
     }
 
-    internal static int DelayMilliseconds(MouseAction action) => action.DelayUnit switch
+    private static int DelayMilliseconds(MouseAction action) => action.DelayUnit switch
     {
         "Minutes" => action.DelayInterval * 60000,
         "Seconds" => action.DelayInterval * 1000,
