@@ -45,6 +45,7 @@ public class AppSettings
         }
         catch (Exception)
         {
+            File.Copy(SettingsFilePath, SettingsFilePath + ".bak", true); // keep the unreadable file
         }
 
         var defaultSettings = new AppSettings

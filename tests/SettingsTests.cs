@@ -25,13 +25,15 @@ public class SettingsTests
     public void UnknownStoredValueGivesDefaultSettings()
     {
         new AppSettings().Save();
-        File.WriteAllText(AppSettings.SettingsFilePath, "{\"ClickActions\":[{\"Action\":\"Tap\",\"PositionType\":\"CenterWindow\"}],\"RepeatClicks\":false}");
+        var userFile = "{\"ClickActions\":[{\"Action\":\"Tap\",\"PositionType\":\"CenterWindow\"}],\"RepeatClicks\":false}";
+        File.WriteAllText(AppSettings.SettingsFilePath, userFile);
 
         var loaded = AppSettings.Load();
 
         Assert.True(loaded.RepeatClicks);
         Assert.Equal("Click", Assert.Single(loaded.ClickActions).Action);
         Assert.Contains("\"RepeatClicks\": true", ReadFile());
+        Assert.Equal(userFile, File.ReadAllText(AppSettings.SettingsFilePath + ".bak"));
     }
 
     [Fact]
