@@ -29,14 +29,14 @@ public class AppSettings
                 {
                     foreach (var action in settings.ClickActions)
                     {
-                        if (!ValueMappings.ActionValueToDisplay.TryGetValue(action.Action, out string? v))
+                        if (!ValueMappings.ActionValueToDisplay.TryGetValue(action.Action, out string? actionDisplay))
                             throw new Exception("Unknown ActionType value in settings file.");
 
-                        if (!ValueMappings.PositionValueToDisplay.TryGetValue(action.PositionType, out string? w))
+                        if (!ValueMappings.PositionValueToDisplay.TryGetValue(action.PositionType, out string? positionDisplay))
                             throw new Exception("Unknown PositionType value in settings file.");
 
-                        action.Action = v;
-                        action.PositionType = w;
+                        action.Action = actionDisplay;
+                        action.PositionType = positionDisplay;
                     }
 
                     return settings;
@@ -65,16 +65,16 @@ public class AppSettings
         var modifiedAppSettings = new AppSettings();
         foreach (MouseAction mouseAction in ClickActions)
         {
-            if (!ValueMappings.ActionDisplayToValue.TryGetValue(mouseAction.Action, out string? v))
+            if (!ValueMappings.ActionDisplayToValue.TryGetValue(mouseAction.Action, out string? actionValue))
                 throw new Exception("Unknown ActionType in UI selection.");
-            if (!ValueMappings.PositionDisplayToValue.TryGetValue(mouseAction.PositionType, out string? w))
+            if (!ValueMappings.PositionDisplayToValue.TryGetValue(mouseAction.PositionType, out string? positionValue))
                 throw new Exception("Unknown PositionType in UI selection.");
 
             modifiedAppSettings.ClickActions.Add(new MouseAction
             {
                 WindowTitle = mouseAction.WindowTitle,
-                Action = v,
-                PositionType = w,
+                Action = actionValue,
+                PositionType = positionValue,
                 MouseX = mouseAction.MouseX,
                 MouseY = mouseAction.MouseY,
                 DelayInterval = mouseAction.DelayInterval,
