@@ -49,7 +49,7 @@ namespace ClickOnApp
                 {
                     if (this.Owner is ClickOnForm clickOnForm)
                     {
-                        clickOnForm.MarkAsRegistered(); // call the method in your form
+                        clickOnForm.MarkAsRegistered();
                     }
                     MessageBox.Show("Registration successful.");
                     this.Close();
@@ -126,7 +126,8 @@ namespace ClickOnApp
         #region Windows Form Designer generated code
 
         private void InitializeComponent()
-        {            this.label1 = new System.Windows.Forms.Label();
+        {
+            this.label1 = new System.Windows.Forms.Label();
             this.tbEmail = new System.Windows.Forms.TextBox();
             this.label2 = new System.Windows.Forms.Label();
             this.tbLicenseKey = new System.Windows.Forms.TextBox();
